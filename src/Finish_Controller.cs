@@ -8,6 +8,7 @@ public class Finish_Controller : MonoBehaviour
 
     [SerializeField] GameObject finishObj;
     [SerializeField] Collider2D finishColl;
+    Coroutine waitToEnable;
 
     private void Awake()
     {
@@ -21,13 +22,19 @@ public class Finish_Controller : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (gameManager.pMain.pWalk.pastPositions.Count > gameManager.pMain.pRTrail.roots.Count && !finishColl.isActiveAndEnabled) StartCoroutine(WaitToEnable());
-        else if (gameManager.pMain.pWalk.pastPositions.Count <= gameManager.pMain.pRTrail.roots.Count && finishColl.isActiveAndEnabled) finishColl.enabled = false;
+        if (gameManager.pMain.pWalk.pastPositions.Count > gameManager.pMain.pRTrail.roots.Count && !finishColl.isActiveAndEnabled && waitToEnable == null) waitToEnable = StartCoroutine(WaitToEnable());
+        else if (gameManager.pMain.pWalk.pastPositions.Count <= gameManager.pMain.pRTrail.roots.Count && (finishColl.isActiveAndEnabled || waitToEnable != null))
+        {
+            if (waitToEnable != null) StopCoroutine(waitToEnable);
+            waitToEnable = null;
+            finishColl.enabled = false;
+        }
     }
 
     IEnumerator WaitToEnable()
     {
         yield return new WaitForSeconds(0.2f);
         finishColl.enabled = true;
+        waitToEnable = null;
     }
 }

@@ -98,8 +98,13 @@ public class JobTests
         Assert.False(FinishOn);
         for (int i = 0; i < 3; i++) Engine.Frame();
         Assert.True(FinishOn);
-        Walk("k");
-        Assert.False(FinishOn);
+        Input.pressed = KeyCode.K;
+        for (int i = 0; i < 5; i++) Engine.Frame();
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Frame();
+            Assert.False(FinishOn);
+        }
         Assert.Equal(new[] { Cell(0, 0), Cell(1, 0) }, Roots);
     }
 

@@ -64,6 +64,8 @@ namespace UnityEngine
             coroutines.Add((owner, routine, frame, time + (wait?.seconds ?? 0f)));
         }
 
+        internal static void Stop(IEnumerator routine) => coroutines.RemoveAll(c => c.routine == routine);
+
         internal static IEnumerable<Collider2D> Colliders() =>
             objects.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.isActiveAndEnabled);
 

@@ -87,7 +87,19 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Engine.Resume(this, routine);
+            return new Coroutine(routine);
+        }
+
+        public void StopCoroutine(Coroutine coroutine) => Engine.Stop(coroutine.routine);
+    }
+
+    public class Coroutine
+    {
+        internal readonly IEnumerator routine;
+        internal Coroutine(IEnumerator routine) => this.routine = routine;
     }
 
     public class Transform : Component, IEnumerable
