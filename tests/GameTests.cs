@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The stand-in's state is global: the tests of this one class run one at a time, on the scenes that example/ builds.
-public class JobTests
+public class GameTests
 {
     static Player_Main_Controller Player => UnityEngine.Object.FindObjectOfType<Player_Main_Controller>();
     static string Scene => SceneManager.GetActiveScene().name;
@@ -22,7 +22,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_KInTheMenuLoadsLevel0()
+    public void KInTheMenuLoadsLevel0()
     {
         Game.Load("Menu");
         Walk("right");
@@ -32,7 +32,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_MarkedMenuObjectIsKeptWhenTheLevelLoads()
+    public void MarkedMenuObjectIsKeptWhenTheLevelLoads()
     {
         Game.Load("Menu");
         var kept = UnityEngine.Object.FindObjectOfType<DoNotDestroy>().gameObject;
@@ -43,7 +43,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_ArrowKeyMovesThePlayerOneCell()
+    public void ArrowKeyMovesThePlayerOneCell()
     {
         Game.Load("Level_0");
         Walk("right");
@@ -53,7 +53,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_SpriteFacesTheWayItWalks()
+    public void SpriteFacesTheWayItWalks()
     {
         Game.Load("Level_0");
         Walk("left");
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_EachStepPlantsARootAndTheOldestMovesOnceAllArePlanted()
+    public void EachStepPlantsARootAndTheOldestMovesOnceAllArePlanted()
     {
         Game.Load("Level_0");
         Walk("right");
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_KTakesTheLastStepBackAndPicksUpItsRoot()
+    public void KTakesTheLastStepBackAndPicksUpItsRoot()
     {
         Game.Load("Level_0");
         Walk("right", "right", "k");
@@ -87,7 +87,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_FinishOpensAfterMoreStepsThanRootsAndKClosesItPuttingTheMovedRootBack()
+    public void FinishOpensAfterMoreStepsThanRootsAndKClosesItPuttingTheMovedRootBack()
     {
         Game.Load("Level_0");
         Walk("right", "right");
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_OpenFinishLogsAndLoadsTheNextLevel()
+    public void OpenFinishLogsAndLoadsTheNextLevel()
     {
         var log = new StringWriter();
         Console.SetOut(log);
@@ -120,7 +120,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_ChangeAnimationStateDoesNotReplayTheCurrentState()
+    public void ChangeAnimationStateDoesNotReplayTheCurrentState()
     {
         Game.Load("Level_0");
         var anim = Player.pAnim;
@@ -131,7 +131,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_RootObjectGathersItsPiecesAndRecordsWhatTouchesIt()
+    public void RootObjectGathersItsPiecesAndRecordsWhatTouchesIt()
     {
         Game.Load("Level_0");
         var root = UnityEngine.Object.FindObjectOfType<Root_Main_Controller>();
