@@ -32,7 +32,7 @@ public class Root_Set_Components : MonoBehaviour
 
     private void Awake()
     {
-        SetPRootComponents();
+        SetRootComponents();
     }
 
     // Start is called before the first frame update
@@ -41,7 +41,7 @@ public class Root_Set_Components : MonoBehaviour
         RootSeparation = rSprite.size.x/2f;
     }
 
-    private void SetPRootComponents()
+    private void SetRootComponents()
     {
         if(rRb == null) rRb = GetComponent<Rigidbody2D>(); //Take the rigidbody from the player
         if(rGameObj == null) rGameObj = this.gameObject; //Assign the object
