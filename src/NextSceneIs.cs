@@ -27,7 +27,7 @@ public class NextSceneIs : MonoBehaviour
     {
         Scene scene = SceneManager.GetActiveScene();
         string nextLvl = scene.name; //Nombre del level
-        string[] strArr = nextLvl.Split(char.Parse("_")); //Separamos el nombre
+        string[] strArr = nextLvl.Split('_'); //Separamos el nombre
         int j = int.Parse(strArr[1]); //Pasamos el numero del nombre a entero
         j = j + 1; // Aumentamos los numero de levels
         nextLvl = "Level_" + j.ToString(); // Volvemos a crear el String
